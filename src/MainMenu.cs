@@ -63,5 +63,6 @@ public class MainMenu : MonoBehaviour {
 	}
 	public void RateUs ()
 	{
+		Application.OpenURL ("https://play.google.com/store/apps/details?id=" + Application.bundleIdentifier);
 	}
 }

@@ -78,10 +78,12 @@ public class JobTests
 	}
 
 	[Fact]
-	public void MoreGamesOpensTheStoreSearch ()
+	public void MoreGamesAndRateUsOpenTheirStorePages ()
 	{
 		Run ("wait 3", "click more");
 		Assert.Equal ("https://play.google.com/store/search?q=dormerex", Application.openedURL);
+		Run ("click RateUs");
+		Assert.Equal ("https://play.google.com/store/apps/details?id=com.Company.ProductName", Application.openedURL);
 	}
 
 	[Fact]
