@@ -20,6 +20,7 @@ public class MainMenu : MonoBehaviour {
 		soundOn.SetActive (false);
 
 		AudioListener.pause = false;
+		AudioListener.volume = 1f;
 
 		AdsManager.ShowBanner();//Banner Ads
 

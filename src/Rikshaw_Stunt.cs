@@ -31,6 +31,7 @@ public class Rikshaw_Stunt : MonoBehaviour {
         CheckRewardedVideo = FindObjectOfType<AdsManager>();
         addCheck = true;
 		Time.timeScale = 1f;
+		AudioListener.volume = 1f;
 		energy.value = 100.0f;
 		shake = false;
 		nosEffetc = false;
@@ -59,8 +60,9 @@ public class Rikshaw_Stunt : MonoBehaviour {
 		time -= Time.deltaTime;
 		timmer.text = Mathf.Round(time).ToString();
 
-		if(time <= 0.0f)
+		if(time <= 0.0f && addCheck)
 		{
+			addCheck = false;
 			AdsManager.showUnityAdmobHeyzapp ();
 			GameOverPanel.SetActive(true);
 			AudioListener.volume=0;

@@ -130,6 +130,14 @@ public class JobTests
 		Run ("wait 60");
 		Halted ("ad: video", "GameOverPanel");
 		Assert.Equal (0, AudioListener.volume);
+		Run ("wait 1");
+		Assert.DoesNotContain ("ad:", Printed ());
+
+		// The next level or menu has sound again.
+		Run ("click restart");
+		Assert.Equal (1, AudioListener.volume);
+		Run ("wait 61", "click MainMenu");
+		Assert.Equal (1, AudioListener.volume);
 	}
 
 	[Fact]
