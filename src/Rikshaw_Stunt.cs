@@ -21,15 +21,15 @@ public class Rikshaw_Stunt : MonoBehaviour {
 	public bool shake;
 	public GameObject GameOverPanel;
 	public GameObject LevelCompletePanel;
-    private bool addCheck;
-    private int index;
+    private bool timeUpPending;
+    private int rewardedRespawns;
 
 	float rotateAngle=360.0f;
 	void Start () 
 	{
         PosresetOnVideo = FindObjectOfType<ResetPos>();
         CheckRewardedVideo = FindObjectOfType<AdsManager>();
-        addCheck = true;
+        timeUpPending = true;
 		Time.timeScale = 1f;
 		AudioListener.volume = 1f;
 		energy.value = 100.0f;
@@ -52,7 +52,7 @@ public class Rikshaw_Stunt : MonoBehaviour {
             GetComponent<Rigidbody>().isKinematic = true;
             PosresetOnVideo.resetPosition();
             GetComponent<Rigidbody>().isKinematic = false;
-            index++;
+            rewardedRespawns++;
             CheckRewardedVideo.RewardedVideo = false;
         }
 
@@ -60,9 +60,9 @@ public class Rikshaw_Stunt : MonoBehaviour {
 		time -= Time.deltaTime;
 		timmer.text = Mathf.Round(time).ToString();
 
-		if(time <= 0.0f && addCheck)
+		if(time <= 0.0f && timeUpPending)
 		{
-			addCheck = false;
+			timeUpPending = false;
 			AdsManager.showUnityAdmobHeyzapp ();
 			GameOverPanel.SetActive(true);
 			AudioListener.volume=0;
