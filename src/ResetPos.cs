@@ -41,7 +41,7 @@ public class ResetPos : MonoBehaviour
 			
 			print ("Dist1 "+i+" "+ResetDist[i]);
 			
-			ResetDist[i] = Vector3.Distance(resetPositions[i].gameObject.transform.position,Rikshaw.transform.position);
+			ResetDist[i] = Vector3.Distance(resetPositions[i].transform.position,Rikshaw.transform.position);
 			print("Distance: "+ResetDist[i]);
 
 		}
@@ -54,7 +54,7 @@ public class ResetPos : MonoBehaviour
 		{
 
 			// Equal distances also win, so ties pick the later index.
-			if(ResetDist[i]<minDist || ResetDist[i] == minDist)
+			if(ResetDist[i] <= minDist)
 			{
 				minDist = ResetDist[i];
 				print("Min Dist: "+minDist);
