@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 // The engine's state is static.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// Each job of ../shared/jobs.md, driven through the host's scenes and commands.
+// Each job the game offers, driven through the host's scenes and commands.
 public class JobTests
 {
 	readonly StringWriter printed = new StringWriter ();
